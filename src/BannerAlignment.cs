@@ -1,0 +1,10 @@
+public enum BannerAlignment
+{
+	TopLeft,
+	TopCenter,
+	TopRight,
+	Centered,
+	BottomLeft,
+	BottomCenter,
+	BottomRight
+}
