@@ -95,6 +95,7 @@ public class GameBoard : MonoBehaviour
                 // Each gift adds 500, so 2 gifts add 1000; it is added before the high score
                 // check.
                 PlayerScore += ManagerController.Instance.Player1._numGiftCollect * 500;
+                PScore.text = PlayerScore.ToString();
 
                 if (PlayerPrefs.GetInt ("HiScore") < PlayerScore) 
                 {
