@@ -65,17 +65,19 @@ public class Scene
 
 	GameObject Make (string name)
 	{
-		made.Add (new GameObject (name));
-		return made [made.Count - 1];
+		GameObject o = new GameObject (name);
+		made.Add (o);
+		return o;
 	}
 
 	T Make<T> (string name) where T : Component, new () { return Make (name).AddComponent<T> (); }
 
 	Text Label (string name)
 	{
-		texts.Add (Make<Text> (name));
-		texts [texts.Count - 1].text = "0";
-		return texts [texts.Count - 1];
+		Text t = Make<Text> (name);
+		t.text = "0";
+		texts.Add (t);
+		return t;
 	}
 
 	// What the game's missing scenes leave, then the settings arrive and the board is shown at the stage's end.
