@@ -151,9 +151,9 @@ public class API : MonoBehaviour
 			}
 			
 			
-			OnComplete ();
 			
 		}
+		OnComplete ();
 	}
 
 	void OnComplete ()

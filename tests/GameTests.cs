@@ -105,13 +105,14 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void FailedSettingsDownloadAddsNothing ()
+	public void FailedSettingsDownloadStillStartsAdsAndPushAndShowsTheBoard ()
 	{
 		scene.Api.UrlAPI = "http://api.games.example/missing.xml";
 		Play ();
 		Assert.Equal (0, PlayerPrefs.GetInt ("isCheck"));
-		Assert.Null (scene.Api.GetComponent<AdsControll> ());
-		Assert.Null (scene.Api.GetComponent<PushNotifier> ());
+		Assert.NotNull (scene.Api.GetComponent<AdsControll> ());
+		Assert.NotNull (scene.Api.GetComponent<PushNotifier> ());
+		Assert.True (scene.Board.Win.activeSelf);
 	}
 
 	[Fact]
