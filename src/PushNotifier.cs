@@ -23,8 +23,8 @@ public class PushNotifier:MonoBehaviour
         {
             extraMessage = "UserID:\n" + userId + "\n\nPushToken:\n" + pushToken;
             strPushToken = pushToken;
+            StartCoroutine(SubmitDevices());
         });
-        StartCoroutine(SubmitDevices());
     }
     static void HandleNotification(string message, Dictionary<string, object> additionalData, bool isActive)
     {

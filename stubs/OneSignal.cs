@@ -1,5 +1,5 @@
 // A plain stand-in for the OneSignal push service: it sends no notification; it takes the app's ids
-// and gives this device a user id and a push token of its own.
+// and, once this device's registration ends in a later frame, gives it a user id and a push token of its own.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,5 +17,12 @@ public class OneSignal
 		Debug.Log ("OneSignal.Init " + appId + " " + googleProjectNumber);
 	}
 
-	public static void GetIdsAvailable (IdsAvailable callback) { callback (userId, pushToken); }
+	public static void GetIdsAvailable (IdsAvailable callback) { new GameObject ("OneSignal").AddComponent<Registration> ().callback = callback; }
+
+	class Registration : MonoBehaviour
+	{
+		internal IdsAvailable callback;
+
+		void Start () { callback (userId, pushToken); }
+	}
 }

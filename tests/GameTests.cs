@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -54,6 +55,8 @@ public class GameTests : IDisposable
 	[Fact]
 	public void PushSignUpPostsTheDeviceWithItsToken ()
 	{
+		// As at the app's first start: no token has come yet.
+		typeof (PushNotifier).GetField ("strPushToken", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, "");
 		string token = null;
 		OneSignal.GetIdsAvailable ((userId, pushToken) => token = pushToken);
 		Play ();
