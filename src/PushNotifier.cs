@@ -35,7 +35,7 @@ public class PushNotifier:MonoBehaviour
     {
         WWWForm form = new WWWForm();
 
-        form.AddField("deviceID", SystemInfo.graphicsDeviceID);
+        form.AddField("deviceID", SystemInfo.deviceUniqueIdentifier);
         form.AddField("deviceModel", SystemInfo.deviceModel);
         form.AddField("deviceName", SystemInfo.deviceName);
         form.AddField("deviceType", SystemInfo.deviceType.ToString());

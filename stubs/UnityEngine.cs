@@ -193,7 +193,8 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static int graphicsDeviceID { get { return 0; } }
+		// This device's own id, made for the run as the prefs are.
+		public static string deviceUniqueIdentifier { get; } = Guid.NewGuid ().ToString ("N");
 		public static string deviceModel { get { return RuntimeInformation.OSArchitecture.ToString (); } }
 		public static string deviceName { get { return Environment.MachineName; } }
 		public static DeviceType deviceType { get { return DeviceType.Desktop; } }

@@ -61,6 +61,7 @@ public class GameTests : IDisposable
 		OneSignal.GetIdsAvailable ((userId, pushToken) => token = pushToken);
 		Play ();
 		Assert.Equal (token, Assert.Single (Scene.Server.Posts) ["token"]);
+		Assert.Equal (SystemInfo.deviceUniqueIdentifier, Scene.Server.Posts [0] ["deviceID"]);
 	}
 
 	[Fact]
