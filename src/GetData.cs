@@ -40,9 +40,9 @@ public class GetData : MonoBehaviour
 			_doc.LoadXml (www.text);
 			XmlNodeList list = _doc.LastChild.ChildNodes;
 			String status = list [1].ChildNodes [0].InnerText;
-			PlayerPrefs.GetString ("status", status);
+			PlayerPrefs.SetString ("status", status);
 			String message = list [2].ChildNodes [0].InnerText;
-			PlayerPrefs.GetString ("message", message);
+			PlayerPrefs.SetString ("message", message);
 
 			XmlNode datanode = list [3];
 			
